@@ -55,6 +55,7 @@ public class GameOver : MonoBehaviour
 	
 	void OnGUI() {		
 		GUI.Label (new Rect (Screen.width / 3f, Screen.height / 4.3f, Screen.width / 3, Screen.height / 6), lblTextrMsg, lblText);
+		GUI.Label (new Rect (Screen.width / 4f, Screen.height / 2.4f, Screen.width / 2, Screen.height / 8), gameOverMsg, lblGameOverMsg);
 		if (GUI.Button (new Rect (Screen.width / 22, Screen.height / 12, Screen.width / 10, Screen.width / 10), "", btnBack))
 		{
 			GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");		
