@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -32,5 +33,33 @@ static class Play
 		Wait(5);
 		Assert.Equal(2, SettingsGame.GetGameStatus());
 		return Find("Player").GetComponent<ActivityPlayer>();
+	}
+
+	public static List<ActivityEnemy> Enemies()
+	{
+		List<ActivityEnemy> all = new List<ActivityEnemy>();
+		foreach (GameObject go in Engine.Scene()) if (go.GetComponent<ActivityEnemy>() != null) all.Add(go.GetComponent<ActivityEnemy>());
+		return all;
+	}
+
+	public static Gun Gun(int index) { return Find("Weapons").GetComponent<GunCollection>().guns[index].GetComponent<Gun>(); }
+
+	// The health the HUD shows.
+	public static int Health()
+	{
+		string label = Engine.Drawn.Find(d => d.StartsWith("label lHealth "));
+		return int.Parse(label.Substring(14));
+	}
+
+	// Aims at the head of every enemy that stands at cover and fires, reloading when empty.
+	public static void ShootStandingEnemies()
+	{
+		foreach (ActivityEnemy e in Enemies())
+		{
+			if (e.GetComponent<CharacterController>().enabled || !e.headCol.collider.enabled) continue;
+			Camera.main.transform.LookAt(e.headCol.transform.position);
+			if (!Press("btnFire")) Press("btnReload");
+			Wait(0.3f);
+		}
 	}
 }
