@@ -23,6 +23,8 @@ public static class Program
 				case "press":
 					string[] control = (rest ?? "").Split(new[] { ' ' }, 2);
 					if (!Engine.Press(control[0], control.Length > 1 ? control[1] : null)) Console.WriteLine("nothing took the press of " + rest);
+					// One more frame, so that show tells what the press did.
+					Engine.Frame();
 					break;
 				case "back":
 					Engine.Back();
