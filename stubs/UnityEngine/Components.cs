@@ -36,8 +36,7 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public bool Play() { return isPlaying = true; }
+		public bool Play() { return true; }
 	}
 
 	public class Camera : Behaviour

@@ -148,11 +148,11 @@ namespace UnityEngine
 			}
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToArray())
 			{
-				if (!c.Key.gameObject.activeInHierarchy || !Step(c.Key, c.Value)) coroutines.Remove(c);
+				if (!c.Key.gameObject.activeInHierarchy || !Step(c.Value)) coroutines.Remove(c);
 			}
 		}
 
-		static bool Step(MonoBehaviour owner, IEnumerator routine)
+		static bool Step(IEnumerator routine)
 		{
 			try { return routine.MoveNext(); }
 			catch (Exception e) { Report(e); return false; }
@@ -224,7 +224,7 @@ namespace UnityEngine
 
 		static void CallAll(string method)
 		{
-			foreach (MonoBehaviour b in Behaviours()) if (Runs(b) && (b.started || method == "OnGUI")) Call(b, method, null);
+			foreach (MonoBehaviour b in Behaviours()) if (Runs(b) && b.started) Call(b, method, null);
 		}
 
 		// Awake once, then OnEnable, for every component of an object that has become active.
@@ -253,16 +253,11 @@ namespace UnityEngine
 
 		internal static List<Behaviour> LiveBehaviours(GameObject go)
 		{
+			List<GameObject> part = new List<GameObject>();
+			Collect(go, part);
 			List<Behaviour> all = new List<Behaviour>();
-			foreach (GameObject g in ScenePart(go))
+			foreach (GameObject g in part)
 				foreach (Component c in g.components) if (c is Behaviour && ((Behaviour)c).live) all.Add((Behaviour)c);
-			return all;
-		}
-
-		static List<GameObject> ScenePart(GameObject go)
-		{
-			List<GameObject> all = new List<GameObject>();
-			Collect(go, all);
 			return all;
 		}
 
@@ -302,20 +297,14 @@ namespace UnityEngine
 			Output(e.GetType().Name + ": " + e.Message + " " + trace[0].Trim());
 		}
 
-		internal static void Send(GameObject go, string method, object[] args)
-		{
-			if (!go.activeInHierarchy)
-				return;
-			bool received = false;
-			foreach (Component c in go.components.ToArray()) received |= Call(c, method, args);
-			if (!received) Output("SendMessage " + method + " has no receiver!");
-		}
-
-		// Sends to every script of the object that has the method, with no complaint if none has.
-		internal static void Notify(GameObject go, string method, object arg)
+		// Calls the method on every script of the object that has it; engine messages (complain
+		// false) need no receiver.
+		internal static void Send(GameObject go, string method, object[] args, bool complain = true)
 		{
 			if (!go.activeInHierarchy) return;
-			foreach (Component c in go.components.ToArray()) Call(c, method, new object[] { arg });
+			bool received = false;
+			foreach (Component c in go.components.ToArray()) received |= Call(c, method, args);
+			if (!received && complain) Output("SendMessage " + method + " has no receiver!");
 		}
 
 		internal static void AddInvoke(MonoBehaviour owner, string method, float time)
@@ -330,7 +319,7 @@ namespace UnityEngine
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (Step(owner, routine)) coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
+			if (Step(routine)) coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
 		}
 
 		internal static void Destroy(Object o, float time)

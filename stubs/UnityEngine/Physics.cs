@@ -114,8 +114,8 @@ namespace UnityEngine
 				go.transform.position = hit.point;
 				rb.velocity = Vector3.zero;
 				rb.resting = true;
-				Engine.Notify(go, "OnCollisionEnter", new Collision { gameObject = hit.collider.gameObject });
-				Engine.Notify(hit.collider.gameObject, "OnCollisionEnter", new Collision { gameObject = go });
+				Engine.Send(go, "OnCollisionEnter", new object[] { new Collision { gameObject = hit.collider.gameObject } }, false);
+				Engine.Send(hit.collider.gameObject, "OnCollisionEnter", new object[] { new Collision { gameObject = go } }, false);
 			}
 			List<Collider> all = Colliders();
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
@@ -128,15 +128,15 @@ namespace UnityEngine
 					KeyValuePair<Collider, Collider> pair = p.GetHashCode() < q.GetHashCode() ? new KeyValuePair<Collider, Collider>(p, q) : new KeyValuePair<Collider, Collider>(q, p);
 					now.Add(pair);
 					string message = touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter";
-					Engine.Notify(p.gameObject, message, q);
-					Engine.Notify(q.gameObject, message, p);
+					Engine.Send(p.gameObject, message, new object[] { q }, false);
+					Engine.Send(q.gameObject, message, new object[] { p }, false);
 				}
 			}
 			foreach (KeyValuePair<Collider, Collider> pair in touching)
 			{
 				if (now.Contains(pair) || !pair.Key || !pair.Value) continue;
-				Engine.Notify(pair.Key.gameObject, "OnTriggerExit", pair.Value);
-				Engine.Notify(pair.Value.gameObject, "OnTriggerExit", pair.Key);
+				Engine.Send(pair.Key.gameObject, "OnTriggerExit", new object[] { pair.Value }, false);
+				Engine.Send(pair.Value.gameObject, "OnTriggerExit", new object[] { pair.Key }, false);
 			}
 			touching = now;
 		}
