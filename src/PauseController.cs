@@ -12,12 +12,7 @@ public class PauseController : MonoBehaviour
 
 	public GameObject[] environmentChange;
 	
-	/// <summary>
-	/// Sound is switched on here every time a level starts, whatever the main menu toggle holds.
-	/// </summary>
 	void Start (){
-		SettingsGame.SetSoundOn(1);
-		
 		// Levels 4 and up enable the first environment change, 7 and up the second, 10 and up the
 		// third; the changes add up.
 		if(SettingsGame.GetGameLevel()>3){
@@ -103,12 +98,12 @@ public class PauseController : MonoBehaviour
 	
 	void Update () {
 		if (Application.platform == RuntimePlatform.Android) {
-			// Back always returns to the main menu; the time scale is reset only at status 4.
+			// Back always returns to the main menu with time running again; status 0 keeps the
+			// mission dialog from freezing it before the menu loads.
 			if (Input.GetKeyDown(KeyCode.Escape)) {
-				if(gameStatusCheck==4){
-					print("Back clicked");
-					Time.timeScale = 1;
-				}
+				print("Back clicked");
+				Time.timeScale = 1;
+				ChangeGameStatus(0);
 				GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");					
 				Application.LoadLevel("Mainmenu");
 				return;

@@ -235,6 +235,38 @@ public class GameTests
 	}
 
 	[Fact]
+	public void BackKeyOnTheMissionDialogOrPauseScreenLeavesWithTimeRunning()
+	{
+		System.Action backThenMenuStart = () =>
+		{
+			Assert.Equal(0, Time.timeScale);
+			Engine.Back();
+			Play.Wait(1);
+			Assert.True(Play.Press("btnBg", "Start"));
+			Play.Wait(2);
+			Assert.Equal("SelectLevel", Play.Scene);
+		};
+		Play.Open("Game");
+		backThenMenuStart();
+		Play.Mission();
+		Assert.True(Play.Press("btnPause"));
+		backThenMenuStart();
+	}
+
+	[Fact]
+	public void SoundSwitchedOffOnTheMenuStaysOffThroughALevel()
+	{
+		Play.Open("Mainmenu");
+		Assert.True(Play.Press("btnSound"));
+		SettingsGame.SetGameLevel(1);
+		Engine.Load("Game");
+		Play.Wait(1);
+		Assert.True(Play.Press("btnStartMission", "Start"));
+		Assert.Equal(0, SettingsGame.GetSoundOn());
+		Assert.False(Play.Find("__SoundsGame").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
 	public void VictoryOnlyWhenAllEnemiesOfTheLevelAreGeneratedAndKilled()
 	{
 		ActivityPlayer player = Play.Mission();
