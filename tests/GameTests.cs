@@ -258,7 +258,6 @@ public class GameTests
 	{
 		Play.Open("Mainmenu");
 		Assert.True(Play.Press("btnSound"));
-		SettingsGame.SetGameLevel(1);
 		Engine.Load("Game");
 		Play.Wait(1);
 		Assert.True(Play.Press("btnStartMission", "Start"));
