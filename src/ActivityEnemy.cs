@@ -124,6 +124,7 @@ public class ActivityEnemy : MonoBehaviour {
 					grenadeWarnings[1].SetActive(false);
 					SettingsGame.SetMGWarningOn(0);
 					SettingsGame.SetMGWarningEnemy(0);
+					CancelInvoke("EnemyThrowGrenadeAfterWait");
 				}
 				
 				headCol.collider.enabled = false;
@@ -284,7 +285,7 @@ public class ActivityEnemy : MonoBehaviour {
 	
 	private void PerformShooting()
 	{
-		if (enemyStatus == 1)
+		if (enemyStatus == 1 && isAlive)
 		{
 			anim.SetBool("Sitting", false); // Stop Sitting...
 			// Throw Grenades if No Warning is on
@@ -316,8 +317,8 @@ public class ActivityEnemy : MonoBehaviour {
 				anim.SetBool("Shoot", true);
             }
 			
-			// Shooting reschedules itself, with shorter gaps at higher levels; it stops only when
-			// enemyStatus leaves 1 or MoveToNextTarget cancels it.
+			// Shooting reschedules itself, with shorter gaps at higher levels; it stops when
+			// enemyStatus leaves 1, the enemy dies or MoveToNextTarget cancels it.
 			if (SettingsGame.GetGameLevel() < 5)
 			{
 				Invoke ("PerformShooting", Random.Range(4.5f, 6f));
@@ -461,7 +462,7 @@ public class ActivityEnemy : MonoBehaviour {
 			
 			float targetRot = Vector3.Angle(agent.velocity.normalized, transform.forward);
 			
-			if (agent.velocity.normalized.x < transform.forward.x)
+			if (Vector3.Cross(transform.forward, agent.velocity.normalized).y < 0)
 			{
 				targetRot = targetRot * -1.0f;
 			}

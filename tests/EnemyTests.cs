@@ -111,6 +111,24 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void EnemyKilledDuringItsWarningNeitherThrowsNorShootsAgain()
+	{
+		Play.Mission(10);
+		GameObject[] warnings = Play.Find("Player").GetComponent<ActivityPlayer>().grenadeWarnings;
+		for (int i = 0; i < 600 && !warnings[0].activeSelf; i++) Play.Wait(0.1f);
+		ActivityEnemy holder = Play.Enemies().Find(e => e.enemyNumber == SettingsGame.GetMGWarningEnemy());
+		Animator anim = holder.GetComponent<Animator>();
+		holder.DecreaseHealth(0);
+		for (int i = 0; i < 260; i++)
+		{
+			Engine.Frame();
+			Assert.False(anim.GetBool("Shoot") || anim.GetBool("GrenadeThrow"));
+			Assert.False(SettingsGame.GetMGWarningOn() == 1 && SettingsGame.GetMGWarningEnemy() == holder.enemyNumber);
+		}
+		Assert.False(holder.gameObject);
+	}
+
+	[Fact]
 	public void BlastHurtsAPlayerInsideItOnce()
 	{
 		ActivityPlayer player = Play.Mission();
