@@ -419,8 +419,9 @@ public class ActivityPlayer : MonoBehaviour
 					{
 						reloadWarning.SetActive(false);
 						// Reloading counts as sitting, which blocks firing and normal damage until
-						// PlayerStandAfterReload or the sit toggle clears it.
-						isSitting = true;
+						// PlayerStandAfterReload or the sit toggle clears it. Without a full magazine in
+						// reserve Gun does not reload, and the player stays standing.
+						isSitting = currentGun.GetComponent<Gun>().remainingTotalBullets >= currentGun.GetComponent<Gun>().magazineBulletLimit;
 						currentGun.GetComponent<Gun>().AutoReloadGun();
 						bulletTotal 	= currentGun.GetComponent<Gun>().remainingTotalBullets;
 						bulletRemaining = currentGun.GetComponent<Gun>().RemainingBulletsInCurrentMagzine;
@@ -714,6 +715,11 @@ public class ActivityPlayer : MonoBehaviour
 		if(isZoom > 0)
 		{
 			gunZoom = false;
+			// Back to the unzoomed scope view, as on a reload. The zoomed crosshair is left enabled
+			// for its next use, and the new one stays hidden until AfterSmoothCameraMovement.
+			crossHair.enabled = true;
+			crossHair = weapons.GetComponent<GunCollection>().ActiveCrossHair(1).GetComponent<GUITexture>();
+			crossHair.enabled = false;
 		}
 		if (animSol == null)
 		{
@@ -818,7 +824,7 @@ public class ActivityPlayer : MonoBehaviour
 		enemyKilledCount ++;
 		// Victory needs every enemy of the level to be generated and killed. A kill that comes
 		// while waves are still pending only updates the counter.
-		if(enemyGeneratedCount == totalEnemiesOfThisLevel && enemyKilledCount == enemyGeneratedCount)
+		if(enemyGeneratedCount >= totalEnemiesOfThisLevel && enemyKilledCount == enemyGeneratedCount)
 		{
 			maintainGameState.GetComponent<PauseController>().ChangeGameStatus(4);
 			player[0].SetActive(false);	player[1].SetActive(true);	player[2].SetActive(false);

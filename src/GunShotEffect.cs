@@ -32,7 +32,7 @@ public class GunShotEffect : MonoBehaviour {
 		if(pe == null){
 			print ("ParticleEmitter is Null, assign again: " +  gameObject.name);
 			pe = GetComponent<ParticleEmitter>();
-			EmitParticlesOnCall();
+			if(pe != null) pe.Emit();
 		} else
 			pe.Emit();
 	}

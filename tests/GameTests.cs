@@ -136,6 +136,7 @@ public class GameTests
 		Assert.True(Play.Press("btnReload"));
 		Engine.Frame();
 		Assert.True(Play.Drawn("label lBullets 11 | 5"));
+		Assert.True(Play.Drawn("button btnFire"));
 	}
 
 	[Fact]
@@ -163,6 +164,13 @@ public class GameTests
 			Assert.Equal(40, Camera.main.fieldOfView);
 			Assert.True(Play.Press("btnZoom"));
 			Assert.Equal(60, Camera.main.fieldOfView);
+			Assert.True(Play.Press("btnZoom"));
+			Play.Wait(0.1f);
+			Assert.True(Play.Press("btnZoomValue"));
+			Assert.True(Play.Press("btnMoveNextR"));
+			Play.Wait(6);
+			Assert.Equal(60, Camera.main.fieldOfView);
+			Assert.True(guns.gunCrossHair[1].activeSelf && guns.gunCrossHair[1].GetComponent<GUITexture>().enabled);
 		}
 		Assert.True(Play.Find("Weapons").GetComponent<GunCollection>().gunCrossHair[0].activeSelf);
 	}
@@ -330,5 +338,7 @@ public class GameTests
 		Assert.False(dirt);
 		Play.Wait(13);
 		Assert.False(shell);
+		new GameObject("Smoke").AddComponent<GunShotEffect>().ShowGunShotEffect();
+		Assert.True(Play.Said("ParticleEmitter is Null, assign again: Smoke"));
 	}
 }
