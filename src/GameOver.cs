@@ -62,21 +62,20 @@ public class GameOver : MonoBehaviour
 			GameObject.Find("FadeInOut").SendMessage("FadeOut");
 			Application.LoadLevel("Mainmenu");
 		}
-		// RepeatButton reports true while it is held, not only on release.
-		if (GUI.RepeatButton(new Rect (Screen.width / 4, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnLevelSelection))
+		if (GUI.Button(new Rect (Screen.width / 4, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnLevelSelection))
 		{
 			GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");		
 			GameObject.Find("FadeInOut").SendMessage("FadeOut");
 			Application.LoadLevel("SelectLevel");
 		}
-		if (GUI.RepeatButton(new Rect (Screen.width / 2.11f, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnReplay))
+		if (GUI.Button(new Rect (Screen.width / 2.11f, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnReplay))
 		{
 			SettingsGame.SetGameLevel(SettingsGame.GetGameLevel());
 			ChangeScene();
 		}
 		// The next-level button appears only after a win below the last playable level.
 		if(gameResult==4 && thisGameLevel<totalGameLevels){
-			if (GUI.RepeatButton(new Rect (Screen.width - Screen.width / 3.2f, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnNextLevel))
+			if (GUI.Button(new Rect (Screen.width - Screen.width / 3.2f, Screen.height / 1.55f, Screen.width / 10, Screen.width / 10), "", btnNextLevel))
 			{
 				SettingsGame.SetGameLevel(SettingsGame.GetGameLevel()+1);
 				ChangeScene();

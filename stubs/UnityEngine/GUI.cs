@@ -59,7 +59,6 @@ namespace UnityEngine
 		}
 
 		public static bool Button(Rect r, string text, GUIStyle style) { return Control("button", Shows(r), text, style); }
-		public static bool RepeatButton(Rect r, string text, GUIStyle style) { return Control("button", Shows(r), text, style); }
 		public static bool Toggle(Rect r, bool value, string text, GUIStyle style)
 		{
 			if (!Shows(r)) return value;
