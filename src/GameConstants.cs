@@ -3,7 +3,7 @@ using UnityEngine;
 public static class GameConstants
 {
 	/// <summary>
-	/// Level selection shows (19-1)/6 = 3 pages, and the game over screen offers a next level up to 18.
+	/// Level selection shows (19+4)/6 = 3 pages, and the game over screen offers a next level up to 18.
 	/// </summary>
 	public static int GetTotalGameLevels()
 	{

@@ -23,11 +23,11 @@ public class SelectLevel : MonoBehaviour
 	float transitionSpeed = 0.25f;	
 	
 	/// <summary>
-	/// Six levels to a page. For example, a total of 13 gives (13-1)/6 = 2 pages; integer division
-	/// drops any remainder.
+	/// Six levels to a page for the total-1 playable levels, the last page part-filled if need be.
+	/// For example, a total of 13 gives (13+4)/6 = 2 pages and a total of 14 gives 3.
 	/// </summary>
 	void Start () {
-		totalPages = (GameConstants.GetTotalGameLevels() - 1)/6;
+		totalPages = (GameConstants.GetTotalGameLevels() + 4)/6;
 		currentPage = 1;
 		// Levels numbered up to this value are drawn as playable.
 		levelsUnlocked = SettingsGame.GetGameLevelUnlocked();
@@ -66,8 +66,8 @@ public class SelectLevel : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// 1 pages back and 2 pages forward. The arrows are shown or hidden from the new page number.
-	/// Nothing here stops the page from going past 1 or totalPages.
+	/// 1 pages back and 2 pages forward. Leaving an end page shows its arrow again, and reaching
+	/// page 1 or totalPages hides the arrow that points past it.
 	/// </summary>
 	void ArrowClicked(int num){
 		GameObject.Find("__SoundsGame").SendMessage("PlayButtonClickSound");
@@ -75,12 +75,12 @@ public class SelectLevel : MonoBehaviour
 		
 		switch(num){
 			case 1: currentPage--; 
-						if(currentPage>1) rArrow.enterRight(transitionSpeed*2);
-						else if(currentPage==1) lArrow.exitLeft(transitionSpeed*2);
+						if(currentPage==totalPages-1) rArrow.enterRight(transitionSpeed*2);
+						if(currentPage==1) lArrow.exitLeft(transitionSpeed*2);
 						break;
 			case 2: currentPage++; 
-						if(currentPage<totalPages) lArrow.enterLeft(transitionSpeed*2);
-						else if(currentPage==totalPages) rArrow.exitRight(transitionSpeed*2);
+						if(currentPage==2) lArrow.enterLeft(transitionSpeed*2);
+						if(currentPage==totalPages) rArrow.exitRight(transitionSpeed*2);
 						break;
 			default: break;
 		}
