@@ -32,8 +32,7 @@ public class TP2FPCamera : MonoBehaviour {
 				EndSmoothingProcess();
 				return;
 			}
-			// This distance uses x and y only.
-			float dist = Vector2.Distance(transform.position, cameraFromTo[1].transform.position);
+			float dist = Vector3.Distance(transform.position, cameraFromTo[1].transform.position);
 			if(dist < 0.2f) {
 				// Near the target the rate grows by a quarter each step, e.g. 3 to 3.75, so the
 				// ease-out completes.
