@@ -421,8 +421,7 @@ public class ActivityPlayer : MonoBehaviour
 						// Reloading counts as sitting, which blocks firing and normal damage until
 						// PlayerStandAfterReload or the sit toggle clears it. Without a full magazine in
 						// reserve Gun does not reload, and the player stays standing.
-						isSitting = currentGun.GetComponent<Gun>().remainingTotalBullets >= currentGun.GetComponent<Gun>().magazineBulletLimit;
-						currentGun.GetComponent<Gun>().AutoReloadGun();
+						isSitting = currentGun.GetComponent<Gun>().AutoReloadGun();
 						bulletTotal 	= currentGun.GetComponent<Gun>().remainingTotalBullets;
 						bulletRemaining = currentGun.GetComponent<Gun>().RemainingBulletsInCurrentMagzine;
 						if(SettingsGame.GetSoundOn() == 1)

@@ -27,14 +27,16 @@ public class Gun : MonoBehaviour {
 
 	/// <summary>
 	/// Reloads only if a full magazine remains in reserve, e.g. limit 30, reserve 45 leaves reserve
-	/// 15 and magazine 30.
+	/// 15 and magazine 30. Tells whether it reloaded.
 	/// </summary>
-	public void AutoReloadGun(){
+	public bool AutoReloadGun(){
 		if(remainingTotalBullets >= magazineBulletLimit){
 			anim.SetInteger("Action", 3);
 			remainingTotalBullets -= magazineBulletLimit;
 			RemainingBulletsInCurrentMagzine = magazineBulletLimit;
+			return true;
 		}
+		return false;
 	}
 
 	public void DecreaseBullet(){
