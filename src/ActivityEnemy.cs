@@ -83,8 +83,8 @@ public class ActivityEnemy : MonoBehaviour {
 			// strength.
 			if (damage <= 0)
 			{
-				GameObject temp2 = Instantiate(headShotText, headCol.transform.position, Quaternion.identity) as GameObject;
-                temp2.transform.LookAt(playerTarget.transform.position);
+				GameObject headShot = Instantiate(headShotText, headCol.transform.position, Quaternion.identity) as GameObject;
+                headShot.transform.LookAt(playerTarget.transform.position);
 				enemyHealth = enemyHealth - enemyHealth; //instant kill
 				
 			}
@@ -137,7 +137,7 @@ public class ActivityEnemy : MonoBehaviour {
 					agent.Stop();
 				}
 				
-				GameObject.FindGameObjectWithTag ("Player").gameObject.GetComponent<ActivityPlayer>().EnemyKilled();
+				GameObject.FindGameObjectWithTag ("Player").GetComponent<ActivityPlayer>().EnemyKilled();
 				
 				DestroyObject destroyObj = gameObject.AddComponent<DestroyObject>();
 				destroyObj.destroyAfter = 5;
@@ -348,7 +348,7 @@ public class ActivityEnemy : MonoBehaviour {
 		anim.SetBool("GrenadeThrow", true);
 	}
 	
-	// ANIM HOOK 4b
+	// Animation event
 	void EnemyThrowingGrenade() 
 	{    	
     	transform.LookAt (playerTarget.transform);
@@ -359,15 +359,13 @@ public class ActivityEnemy : MonoBehaviour {
 		grenadeWarnings[1].SetActive(false);
 		
 		anim.SetBool("GrenadeThrow", false);
-    	Transform grenadeThrowPos = grenadeThrowPosition.transform;
-
-    	GameObject obj =  Instantiate (grenade, grenadeThrowPos.position, Quaternion.identity) as GameObject;
+    	GameObject obj =  Instantiate (grenade, grenadeThrowPosition.transform.position, Quaternion.identity) as GameObject;
     	// The grenade prefab needs a Rigidbody; it is thrown along the throw point's forward after
     	// that point is aimed at the player.
     	obj.rigidbody.AddForce (grenadeThrowPosition.transform.forward * 1100);
 	}
 	
-	// ANIM HOOK 5b
+	// Animation event
 	void EnemyThrowingGrenadeEnd()
 	{
 		grenadeWarnings[0].SetActive(false);
@@ -379,7 +377,6 @@ public class ActivityEnemy : MonoBehaviour {
         weapons.SetActive(true);
 	}
 	
-	// ANIM HOOK 2
 	void EnemyShoot (int num)
 	{
 		// Animation events call this with several values; only 2 fires the shot.
