@@ -33,7 +33,7 @@ public class ActivityPlayer : MonoBehaviour
 	//Is Burst mode on
 	bool isBurst = false;
 	//Burst mode Counter
-	int isBurstCounter = 0;
+	int burstCounter = 0;
 	
 	int bulletDamage 		= 0;
 	int bulletRange 		= 0;
@@ -47,7 +47,7 @@ public class ActivityPlayer : MonoBehaviour
 	//Zooming value false for 5x and true for 8x
 	bool gunZoomValue = false;
 	//distance of the target from the player
-	float isZoom = -10;
+	float zoomDistance = -10;
 	
 	//Gui stuff is displayed
 	GUITexture crossHair;
@@ -261,15 +261,15 @@ public class ActivityPlayer : MonoBehaviour
 		bulletDamage 		= currentGun.GetComponent<Gun>().bulletDamage;
 		bulletTotal 		= currentGun.GetComponent<Gun>().remainingTotalBullets;
 		bulletRemaining 	= currentGun.GetComponent<Gun>().RemainingBulletsInCurrentMagzine;
-		// isZoom does two jobs. -10 marks a gun without a scope. For a scoped gun it starts at 1
-		// and is later overwritten by Update with the raycast distance. Every "isZoom > 0" test
-		// relies on the distance staying positive.
-		isZoom				= (currentGun.GetComponent<Gun>().haveZoom == true)? 1: -10;
+		// zoomDistance does two jobs. -10 marks a gun without a scope. For a scoped gun it starts
+		// at 1 and is later overwritten by Update with the raycast distance. Every
+		// "zoomDistance > 0" test relies on the distance staying positive.
+		zoomDistance		= (currentGun.GetComponent<Gun>().haveZoom == true)? 1: -10;
 		// Crosshair index 1 is the unzoomed scope view, 0 is the plain sight and 2 is the zoomed
 		// view.
-		crossHair			= weapons.GetComponent<GunCollection>().ActiveCrossHair(isZoom > 0? 1: 0).GetComponent<GUITexture>();
+		crossHair			= weapons.GetComponent<GunCollection>().ActiveCrossHair(zoomDistance > 0? 1: 0).GetComponent<GUITexture>();
 		
-		if(isZoom > 0)
+		if(zoomDistance > 0)
 		{
 			gunZoom = false;
 			gunZoomValue = false;
@@ -307,14 +307,14 @@ public class ActivityPlayer : MonoBehaviour
 			// ActivityEnemy gives for 0. A body hit passes the gun's own damage.
 			if(hit.transform.tag == "EnemyHead")
 			{
-				GameObject bulethE = Instantiate(bulletHitEffects[0],hit.point,Quaternion.LookRotation(hit.normal)) as GameObject;
-				bulethE.GetComponent<GunShotEffect>().ShowGunShotEffect();
+				GameObject bulletHitEffect = Instantiate(bulletHitEffects[0],hit.point,Quaternion.LookRotation(hit.normal)) as GameObject;
+				bulletHitEffect.GetComponent<GunShotEffect>().ShowGunShotEffect();
 				hit.transform.root.gameObject.GetComponent<ActivityEnemy>().DecreaseHealth(0);
 			}
 			else if(hit.transform.tag == "EnemyBody")
 			{
-				GameObject bulethE = Instantiate(bulletHitEffects[0],hit.point,Quaternion.LookRotation(hit.normal)) as GameObject;
-				bulethE.GetComponent<GunShotEffect>().ShowGunShotEffect();
+				GameObject bulletHitEffect = Instantiate(bulletHitEffects[0],hit.point,Quaternion.LookRotation(hit.normal)) as GameObject;
+				bulletHitEffect.GetComponent<GunShotEffect>().ShowGunShotEffect();
 				hit.transform.root.gameObject.GetComponent<ActivityEnemy>().DecreaseHealth(bulletDamage);
 			}
 			else if(hit.transform.tag == "SentryGun")
@@ -348,17 +348,17 @@ public class ActivityPlayer : MonoBehaviour
 	//fire the bullets with burst on the assault gun
 	void BurstFire()
 	{
-		print("isBurst: " + isBurst + "   Count: " + isBurstCounter);
+		print("isBurst: " + isBurst + "   Count: " + burstCounter);
 		// Fires up to three shots 0.1 s apart and stops early if the magazine runs dry. The
 		// counter is reset to 0 by the fire button before the first call.
-		if(isBurstCounter < 3 && bulletRemaining > 0)
+		if(burstCounter < 3 && bulletRemaining > 0)
 		{
 			Shoot();
 			Invoke("BurstFire", 0.1f);
 		}
 		// This counter also goes up on the call that does not fire, so it ends at 4 after a full
 		// burst. Only the "< 3" test depends on it.
-		isBurstCounter++;
+		burstCounter++;
 	}
 	
 	//Player stands up again after reloading
@@ -396,7 +396,7 @@ public class ActivityPlayer : MonoBehaviour
 						{
 							if(GUI.Button(new Rect(Screen.width/1.21f, Screen.height/1.55f, Screen.width/7.9f, Screen.width/7.9f), "", btnFire))
 							{
-								isBurstCounter = 0;
+								burstCounter = 0;
 								BurstFire();
 							}
 						}
@@ -472,7 +472,7 @@ public class ActivityPlayer : MonoBehaviour
 					}
 					
 					//display and manage the zoom properties of the gun
-					if(isZoom > 0)
+					if(zoomDistance > 0)
 					{
 						bool nextZoom = GUI.Toggle(new Rect(Screen.width/24.5f, Screen.height/1.55f, Screen.width/8, Screen.width/8), gunZoom, "", btnZoom);
 						if(nextZoom != gunZoom)
@@ -491,7 +491,7 @@ public class ActivityPlayer : MonoBehaviour
 						}
 						if(gunZoom)
 						{
-							GUI.Label(new Rect(Screen.width/2.1f, Screen.height/3.8f, Screen.width/4, Screen.width/4), isZoom.ToString(), lDistance);
+							GUI.Label(new Rect(Screen.width/2.1f, Screen.height/3.8f, Screen.width/4, Screen.width/4), zoomDistance.ToString(), lDistance);
 							bool nextZoomValue = GUI.Toggle(new Rect(Screen.width/4.8f, Screen.height/1.45f, Screen.width/12, Screen.width/12), gunZoomValue, "", btnZoomValue);
 							if(nextZoomValue != gunZoomValue)
 							{
@@ -612,9 +612,9 @@ public class ActivityPlayer : MonoBehaviour
 			if (Physics.Raycast(Camera.main.transform.position,Camera.main.transform.forward, out hit, bulletRange))
 			{
 				//zooming the target on ray distance if the zooming option is on
-				if(isZoom > 0)
+				if(zoomDistance > 0)
 				{
-					isZoom = hit.distance;
+					zoomDistance = hit.distance;
 				}
 				
 				if(hit.transform.tag == "EnemyHead" || hit.transform.tag == "SentryGun")
@@ -639,9 +639,9 @@ public class ActivityPlayer : MonoBehaviour
 			else if (Physics.Raycast(Camera.main.transform.position,Camera.main.transform.forward, out hit, 5000f))
 			{
 				//zooming the target on ray distance if the zooming option is on
-				if(isZoom > 0)
+				if(zoomDistance > 0)
 				{
-					isZoom = hit.distance;
+					zoomDistance = hit.distance;
 				}
 				
 				if(hit.transform.tag == "EnemyHead" || hit.transform.tag == "SentryGun")
@@ -711,7 +711,7 @@ public class ActivityPlayer : MonoBehaviour
 		missileWarnings[1].renderer.enabled = false;
 		grenadeWarnings[0].guiTexture.enabled = false;
 		grenadeWarnings[1].guiTexture.enabled = false;
-		if(isZoom > 0)
+		if(zoomDistance > 0)
 		{
 			gunZoom = false;
 			// Back to the unzoomed scope view, as on a reload. The zoomed crosshair is left enabled
@@ -859,21 +859,21 @@ public class ActivityPlayer : MonoBehaviour
 				if(genEnemy == true)
 				{
 					enemyWaveCount ++;
-					enemyWhic ++;
+					whichEnemy ++;
 					if(SettingsGame.GetGameLevel() == 1)
 					{
-						enemyWhic = 1;
+						whichEnemy = 1;
 					}
-					else if(enemyWhic < 1 || enemyWhic > 2)
+					else if(whichEnemy < 1 || whichEnemy > 2)
 					{
-						enemyWhic = 1;
+						whichEnemy = 1;
 					}
 					// Every fifth wave uses type 3. Level 1 always uses type 1, and other levels
 					// alternate types 1 and 2.
 					if(enemyWaveCount == 5)
 					{
 						enemyWaveCount = 0;
-						enemyWhic = 3;
+						whichEnemy = 3;
 					}
 					GenerateThisEnemy();
 				}
@@ -890,71 +890,71 @@ public class ActivityPlayer : MonoBehaviour
 
 	//Enemy wating pool selector
 	int enemyWaveCount = 0;
-	int enemyWhic = 0;
-	int enemyMT = 0;
+	int whichEnemy = 0;
+	int enemyMoveTowards = 0;
 	
 	void GenerateThisEnemy()
 	{
 		// Schedules itself again every 2.5 s before choosing an index. Each enemy type then
-		// cancels the repeat once enemyMT reaches the top of its range.
+		// cancels the repeat once enemyMoveTowards reaches the top of its range.
 		Invoke ("GenerateThisEnemy", 2.5f);
-		// Each type has its own index range for enemyMT: 1 → 0..2, 2 → 3..5, 3 → 6..8, 4 → 9..10,
-		// 5 → 9 only. An index outside the range restarts at its low end. Type 1, for example,
+		// Each type has its own index range for enemyMoveTowards: 1 → 0..2, 2 → 3..5, 3 → 6..8,
+		// 4 → 9..10, 5 → 9 only. An index outside the range restarts at its low end. Type 1, for example,
 		// spawns indices 0, 1 and 2 over three calls, and the repeat is cancelled on the call that
 		// spawns 2.
-		switch(enemyWhic)
+		switch(whichEnemy)
 		{
 		case 1:
-			if(enemyMT < 0 || enemyMT > 2)
+			if(enemyMoveTowards < 0 || enemyMoveTowards > 2)
 			{
-				enemyMT = 0;
+				enemyMoveTowards = 0;
 			}
-			else if(enemyMT >= 2)
+			else if(enemyMoveTowards >= 2)
 			{
 				CancelInvoke("GenerateThisEnemy");
 			}
 			break;
 		case 2:
-			if(enemyMT < 3 || enemyMT > 5)
+			if(enemyMoveTowards < 3 || enemyMoveTowards > 5)
 			{
-				enemyMT = 3;
+				enemyMoveTowards = 3;
 			}
-			else if(enemyMT >= 5)
+			else if(enemyMoveTowards >= 5)
 			{
 				CancelInvoke("GenerateThisEnemy");
 			}
 			break;
 		case 3:
-			if(enemyMT < 6 || enemyMT > 8)
+			if(enemyMoveTowards < 6 || enemyMoveTowards > 8)
 			{
-				enemyMT = 6;
+				enemyMoveTowards = 6;
 			}
-			else if(enemyMT >= 8)
+			else if(enemyMoveTowards >= 8)
 			{
 				CancelInvoke("GenerateThisEnemy");
 			}
 			break;
 		case 4:
-			if(enemyMT < 9 || enemyMT > 10)
+			if(enemyMoveTowards < 9 || enemyMoveTowards > 10)
 			{
-				enemyMT = 9;
+				enemyMoveTowards = 9;
 			}
-			else if(enemyMT >= 10)
+			else if(enemyMoveTowards >= 10)
 			{
 				CancelInvoke("GenerateThisEnemy");
 			}
 			break;
 		case 5:
-			if(enemyMT != 9)
+			if(enemyMoveTowards != 9)
 			{
-				enemyMT = 9;
+				enemyMoveTowards = 9;
 			}
 			CancelInvoke("GenerateThisEnemy");
 			break;
 		default:
-			if(enemyMT < 0 || enemyMT > 2)
+			if(enemyMoveTowards < 0 || enemyMoveTowards > 2)
 			{
-				enemyMT = 0;
+				enemyMoveTowards = 0;
 			}
 			CancelInvoke("GenerateThisEnemy");
 			break;
@@ -962,14 +962,14 @@ public class ActivityPlayer : MonoBehaviour
 		
 		// The spawn happens on every call, including the one that cancels the repeat.
 		// enemyGeneratedCount therefore grows by one per call.
-		enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(enemyWhic, enemyMT);
-		enemyMT ++;
+		enemyGeneratePoint.GetComponent<GenerateEnemies>().GenerateEnemyAt(whichEnemy, enemyMoveTowards);
+		enemyMoveTowards ++;
 		enemyGeneratedCount ++;
 	}
 	
 	/// <summary>
 	/// Codes 1 and any unknown value spawn a type 5 enemy, and code 2 spawns a type 4 one. This
-	/// also sets enemyWhic for the waves that follow.
+	/// also sets whichEnemy for the waves that follow.
 	/// </summary>
 	void PlayerIsSittingForLongTime(int num)
 	{
@@ -977,17 +977,17 @@ public class ActivityPlayer : MonoBehaviour
 		{
 		case 1:
 			//will call heavy attack functions
-			enemyWhic = 5;
+			whichEnemy = 5;
 			GenerateThisEnemy();
 			break;
 		case 2:
 			//will call no damage functions
-			enemyWhic = 4;
+			whichEnemy = 4;
 			GenerateThisEnemy();
 			break;
 		default:
 			//will call heavy damage functions
-			enemyWhic = 5;
+			whichEnemy = 5;
 			GenerateThisEnemy();
 			break;
 		}
