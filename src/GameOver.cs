@@ -9,7 +9,7 @@ public class GameOver : MonoBehaviour
 	public GUIStyle lblText;
 	public GUIStyle lblGameOverMsg;
 	
-	string lblTextrMsg;
+	string lblTextMsg;
 	string gameOverMsg;
 	int gameResult;
 	int thisGameLevel;
@@ -29,15 +29,15 @@ public class GameOver : MonoBehaviour
 		gameResult = SettingsGame.GetGameStatus();
 		
 		if(gameResult==6){
-			lblTextrMsg = "Time Out";
+			lblTextMsg = "Time Out";
 			gameOverMsg += "You are out of time, be quick next time";
 		}
 		else if(gameResult==5){
-			lblTextrMsg = "Mission Failed";
+			lblTextMsg = "Mission Failed";
 			gameOverMsg = "Wanna restart level: "+SettingsGame.GetGameLevel();
 		}
 		else if(gameResult==4){
-			lblTextrMsg = "Mission Accomplished";
+			lblTextMsg = "Mission Accomplished";
 			gameOverMsg += "Wanna move to next level: "+ (SettingsGame.GetGameLevel()+1);
 			// The unlock count rises only when the won level is the furthest unlocked one. This
 			// stops replays of earlier levels from unlocking more.
@@ -54,7 +54,7 @@ public class GameOver : MonoBehaviour
 	}
 	
 	void OnGUI() {		
-		GUI.Label (new Rect (Screen.width / 3f, Screen.height / 4.3f, Screen.width / 3, Screen.height / 6), lblTextrMsg, lblText);
+		GUI.Label (new Rect (Screen.width / 3f, Screen.height / 4.3f, Screen.width / 3, Screen.height / 6), lblTextMsg, lblText);
 		GUI.Label (new Rect (Screen.width / 4f, Screen.height / 2.4f, Screen.width / 2, Screen.height / 8), gameOverMsg, lblGameOverMsg);
 		if (GUI.Button (new Rect (Screen.width / 22, Screen.height / 12, Screen.width / 10, Screen.width / 10), "", btnBack))
 		{
