@@ -77,11 +77,11 @@ public class GunCollection : MonoBehaviour {
 	}
 
 	public GameObject ActiveGunObject () {
-		return guns[activeGun].gameObject;
+		return guns[activeGun];
 	}
 
 	public void PlayAnim () {
-		guns[activeGun].gameObject.GetComponent<Animation>().Play();
+		guns[activeGun].GetComponent<Animation>().Play();
 	}
 
 	public void GunFiredShowEffects() {

@@ -58,7 +58,7 @@ public class GunCollectionEnemy : MonoBehaviour {
 	}
 	
 	public GameObject ActiveGunObject () {
-		return guns[activeGun].gameObject;
+		return guns[activeGun];
 	}
 
 	public void ChangeGunDirection (Transform t) {

@@ -31,8 +31,7 @@ public class SliderBarHealthBar : MonoBehaviour {
 	public void ChangeValue (int val){
 		// A value of 100 or more is ignored; for example, 45 sets the bar to 0.45.
 		if(val<100){
-			float value = val/100f;
-			_slider.sliderValue = value;	
+			_slider.sliderValue = val/100f;	
 		}
 	}
 	private void ShowHealthBars(bool flag)

@@ -47,7 +47,6 @@ namespace UnityEngine
 			Engine.roots.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
